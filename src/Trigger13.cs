@@ -168,6 +168,7 @@ public class Trigger13 : MonoBehaviour
                 if (BowlCount == 2 && OnSpoon1.activeInHierarchy == false)
                 {
                     OnSpoon2.SetActive(true);
+                    StartCoroutine(WaitTime3());
                     Debug.Log("a");
                 }
                 if (BowlCount == 0)
