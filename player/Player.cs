@@ -37,7 +37,7 @@ public static class Player
         {
             Show(first);
         }
-        else if ((words[0] == "tap" && first != null) || (words[0] == "drag" && first != null && second != null))
+        else if ((words[0] == "tap" && words.Length == 2 && first != null) || (words[0] == "drag" && words.Length == 3 && first != null && second != null))
         {
             if (!Engine.Press(first))
             {
