@@ -66,6 +66,8 @@ public class Trigger13 : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D col)
     {
+        // Trigger callbacks reach disabled scripts too, so a target handed over below ignores them.
+        if (!enabled) return;
         // A piece matches when its name equals this target's tag, so renaming either one stops
         // placement.
         if (col.gameObject.name == this.gameObject.tag)

@@ -102,7 +102,9 @@ public class PlayTests
     [Fact]
     public void Scene13SecondSpoonBringsNext()
     {
-        Play("Scene13", Scene13Bowl + "; drag Slot4 Bowl; drag Slot4 Slot2; wait 10");
+        Play("Scene13", Scene13Bowl + "; drag Slot4 Bowl; drag Slot4 Slot1; wait 1");
+        Assert.False(Get("OnSpoon2").activeSelf);
+        Then("drag Slot4 Slot2; wait 10");
         Assert.True(Get("OnSpoon2").activeSelf);
         Assert.Equal(0.2f, Get("RiceInBowl").transform.localScale.x);
         Assert.False(Get("vinegerSolution").activeSelf);
